@@ -5,16 +5,15 @@ using UnityEngine;
 /// Holds the selected tool and its image, and remembers the image's rest position while it is
 /// lifted.
 /// </summary>
-public class ToolInfo
+public partial class ToolInfo
 {
-	public Constant.TOOLS SelectedTool;
 	public tk2dSprite toolImage;
 	public Constant.TOOLS prevSelectedTool;
 
 	private Vector3 originalPos;
 	private Vector3 originalscale=Vector3.one;
 
-	public void updateSpriteOnTap(bool enable)
+	public void updateToolImageOnTap(bool enable)
 	{
 		if(enable)	{
 			// If the previous tool was CROWN, the position saved before is reused rather than read

@@ -33,10 +33,10 @@ public Color hideColor,ShowColor;
 
 	private IEnumerator moveToPosition(ToolInfo info)
 	{
-		// isMoved is set only after the full ten-second wait, so a second harp drop during the
-		// animation starts another run and can tick twice.
+		// isMoved is set as the run starts, so a second harp drop during it does not tick again.
 		if(!isMoved)
 		{
+		isMoved=true;
 		// Z comes from the world position while X and Y are local, and the move is local; for
 		// example margins 20 and 10 from local (100, 50) give (120, 60).
 		Vector3 pos1 = new Vector3(transform.localPosition.x + MoveMarginX, transform.localPosition.y+MoveMarginY, transform.position.z);
@@ -59,7 +59,6 @@ public Color hideColor,ShowColor;
 		// the wobble finish before the tick.
 		yield return new WaitForSeconds(10f);
 
-		isMoved=true;
 		info.UpdateTickWithAnim();
 		this.GetComponent<tk2dSprite>().color = hideColor;
 		}

@@ -177,11 +177,13 @@ public class MainMenu : MonoBehaviour
 		
 		private void DisplayLeaderboard()
 	{
+		GPGSController.DisplayLeaderboard();
 	}
 	
 	
 		private void DisplayAchievements()
 	{
+		GPGSController.DisplayAchievement();
 	}
 
 }

@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// Per-tool state: which tool this is, whether its task is done, and the tick shown when it is.
 /// </summary>
-public class ToolInfo : MonoBehaviour
+public partial class ToolInfo : MonoBehaviour
 {
 	public Constant.TOOLS SelectedTool;
 	public ToolsController toolsController;
@@ -81,6 +81,7 @@ public class ToolInfo : MonoBehaviour
 		/// </summary>
 		public void  updateSpriteOnTap (bool isDown)
 		{
+				updateToolImageOnTap (isDown);
 				//depending on tool update image
 				if (SelectedTool.ToString ().Equals (Constant.TOOLS.TOWEL.ToString ()))
 				{

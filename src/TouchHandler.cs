@@ -156,10 +156,9 @@ public abstract class TouchHandler : MonoBehaviour
             {
                   if (touchStarted || touchIsMoving)
                   {
-                        // State is reset before OnTouchEnd runs, so the handler receives
-                        // TouchNormal rather than the type the touch had.
-                        ResetAllVarOnTouchEnd();
+                        // OnTouchEnd receives the type the touch had; the state is reset after it.
                         OnTouchEnd(currMousePos, duration, touchType);
+                        ResetAllVarOnTouchEnd();
                   }
             }
       }
