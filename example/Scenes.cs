@@ -58,10 +58,10 @@ public static class Scenes {
 	static void MainMenu ()
 	{
 		Common ();
+		// The first scene's objects, which keep themselves across loads.
 		if (GameObject.Find ("GameState") == null) {
-			GameObject state = Make ("GameState");
-			state.AddComponent<GameState> ();
-			state.AddComponent<GPGSController> ();
+			Make ("GameState").AddComponent<GameState> ();
+			Make ("GPGSController").AddComponent<GPGSController> ();
 		}
 		Make ("BgMusic").AddComponent<AudioSource> ().clip = new AudioClip ("menu-music");
 		GameObject menu = Make ("MainMenu");
