@@ -51,8 +51,9 @@ public class iTween : MonoBehaviour {
 	}
 
 	static void Launch (GameObject target, Kind kind, Vector3 from, Vector3 to, float time, bool local, EaseType ease, string onComplete) {
-		foreach (iTween running in target.GetComponentsInChildren<iTween> ()) {
-			if (running.gameObject == target && running.kind == kind && running.enabled) {
+		foreach (Component component in target.components) {
+			var running = component as iTween;
+			if (running != null && running.kind == kind && running.enabled) {
 				running.enabled = false;
 				Destroy (running);
 			}
