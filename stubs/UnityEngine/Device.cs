@@ -8,7 +8,6 @@ namespace UnityEngine {
 
 	public enum RuntimePlatform {
 		LinuxPlayer,
-		WindowsEditor,
 		Android,
 		IPhonePlayer,
 	}
@@ -16,7 +15,6 @@ namespace UnityEngine {
 	public enum KeyCode {
 		None,
 		Escape,
-		Space,
 	}
 
 	public static class Input {

@@ -84,10 +84,6 @@ namespace UnityEngine {
 			GameObject go = target as GameObject ?? ((Component)target).gameObject;
 			go.transform.root.gameObject.keptOnLoad = true;
 		}
-
-		public override string ToString () {
-			return name + " (" + GetType ().Name + ")";
-		}
 	}
 
 	public sealed class GameObject : Object {
