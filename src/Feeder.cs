@@ -58,8 +58,7 @@ public class Feeder : MonoBehaviour {
 
 				playDropSound ();
 				
-				// Mixes local x and y with world z; the move is in local space.
-				Vector3 pos1 = new Vector3 (FeederDrops.transform.localPosition.x, FeederDrops.transform.localPosition.y, FeederDrops.transform.position.z);
+				Vector3 pos1 = new Vector3 (FeederDrops.transform.localPosition.x, FeederDrops.transform.localPosition.y, FeederDrops.transform.localPosition.z);
 				// Each drop moves 15 units left and down from its start.
 				Vector3 pos2 = new Vector3 (pos1.x - 15, pos1.y - 15, pos1.z);
 				

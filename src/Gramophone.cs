@@ -21,7 +21,7 @@ public Color hideColor,ShowColor;
 	void OnTriggerEnter(Collider collider)
 	{
 		ToolInfo info=(collider as Collider).gameObject.GetComponent<ToolInfo>();
-		if(info!=null && info.SelectedTool.ToString().Equals(Constant.TOOLS.HARP.ToString()))
+		if(info!=null && info.SelectedTool.ToString().Equals(Constant.TOOLS.HARP.ToString()) && !isMoved)
 		{
 
 		Tool.GetComponent<ToolTouchHandler>().backToOrignalPos();
@@ -37,9 +37,8 @@ public Color hideColor,ShowColor;
 		if(!isMoved)
 		{
 		isMoved=true;
-		// Z comes from the world position while X and Y are local, and the move is local; for
-		// example margins 20 and 10 from local (100, 50) give (120, 60).
-		Vector3 pos1 = new Vector3(transform.localPosition.x + MoveMarginX, transform.localPosition.y+MoveMarginY, transform.position.z);
+		// The move is local; for example margins 20 and 10 from local (100, 50) give (120, 60).
+		Vector3 pos1 = new Vector3(transform.localPosition.x + MoveMarginX, transform.localPosition.y+MoveMarginY, transform.localPosition.z);
 
 		iTween.MoveTo(gameObject, iTween.Hash("position", pos1,"time",1.0f,"islocal",true,"easetype",iTween.EaseType.linear
 		             ,"oncomplete","MoveInComplete"));

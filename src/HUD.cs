@@ -87,7 +87,7 @@ public class HUD : MonoBehaviour {
 	/// </summary>
 	public void PrevLevel()
 	{
-		StartCoroutine (showAd ());
+		StartCoroutine (showAd (false));
 		if(GameObject.FindGameObjectWithTag ("SoundsManager") != null && GameObject.FindGameObjectWithTag ("SoundsManager").GetComponent<SoundManager> () != null) {
 			GameObject.FindGameObjectWithTag ("SoundsManager").GetComponent<SoundManager> ().Click ();
 		}
@@ -180,12 +180,13 @@ public class HUD : MonoBehaviour {
 		ShowSparkleAnimation (false);
 	}
 	/// <summary>
-	/// Each call sends a level-complete event, so NextLevel after this effect reports the level
-	/// again.
+	/// Each call but PrevLevel's sends a level-complete event, so NextLevel after this effect reports
+	/// the level again.
 	/// </summary>
-	IEnumerator showAd()
+	IEnumerator showAd(bool levelDone = true)
 	{
-		LevelComplete ();
+		if (levelDone)
+			LevelComplete ();
 		// The last level shows the game_complete placement instead of an interstitial.
 		if (Constant.Current_Scene.Equals("Level7")) {
 			AdManager.ShowPHContent("game_complete");

@@ -57,7 +57,7 @@ public class PlacementObject : MonoBehaviour {
 		SpecialEffect(toolType);
 		// The object moves down by MoveMargin and sideways by MoveMarginX, so a positive
 		// MoveMargin lowers it.
-		Vector3 pos1 = new Vector3(transform.localPosition.x + MoveMarginX, transform.localPosition.y-MoveMargin, transform.position.z);
+		Vector3 pos1 = new Vector3(transform.localPosition.x + MoveMarginX, transform.localPosition.y-MoveMargin, transform.localPosition.z);
 
 		iTween.MoveTo(gameObject, iTween.Hash("position", pos1,"time",0.3f,"islocal",true,"easetype",iTween.EaseType.linear
 			             ,"oncomplete","MoveInComplete"));

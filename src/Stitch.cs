@@ -67,6 +67,7 @@ public SwitchTwoObjects twoface;
 			GameObject.FindGameObjectWithTag("SoundsManager").GetComponent<SoundManager>().Stitch();
 		}
 
+		bool wasDone=isDone;
 		isDone=true;
 		// GetComponentsInChildren includes only active Stitch objects, so inactive points do not
 		// block completion.
@@ -79,9 +80,9 @@ public SwitchTwoObjects twoface;
 
 		}
 
-		// Each further touch by a finished stitch repeats this check, so once all are done the
-		// tick, return and scar hiding can run again.
-		if(count == childs.Length)
+		// Only the touch that finishes the last stitch ticks; touching a finished stitch again
+		// does not run the tick, return and scar hiding twice.
+		if(count == childs.Length && !wasDone)
 		{
 			GO.GetComponent<ToolTouchHandler>().backToOrignalPos();
 

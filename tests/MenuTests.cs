@@ -250,7 +250,7 @@ public class MenuTests : World {
 		Assert.Equal (2, Constant.CurrentLevel);
 		Assert.Equal ("Level2", Application.loadedLevelName);
 		Assert.Contains ("[ads] ShowVideoInterstitial", Printed ());
-		Assert.Equal (new[] { "Level2:Completed", "Level3", "Level3:Start", "Level3:Completed" }, GA.API.Design.events);
+		Assert.Equal (new[] { "Level2:Completed", "Level3", "Level3:Start" }, GA.API.Design.events);
 	}
 
 	[Fact]
