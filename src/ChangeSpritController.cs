@@ -26,8 +26,7 @@ public class ChangeSpritController : MonoBehaviour {
 			// Assumes anything under the pointer carries a tk2dSprite.
 			tk2dSprite tk = hit.collider.gameObject.GetComponent<tk2dSprite>();
 
-			var spriteDef = tk.CurrentSprite;
-			string spriteName = spriteDef.name;
+			string spriteName = tk.CurrentSprite.name;
 			clickSound ();
 			if(GO.name.Equals("BabyDress"))
 			{

@@ -20,7 +20,7 @@ public Color hideColor,ShowColor;
 	private bool isMoved=false;
 	void OnTriggerEnter(Collider collider)
 	{
-		ToolInfo info=(collider as Collider).gameObject.GetComponent<ToolInfo>();
+		ToolInfo info=collider.gameObject.GetComponent<ToolInfo>();
 		if(info!=null && info.SelectedTool.ToString().Equals(Constant.TOOLS.HARP.ToString()) && !isMoved)
 		{
 
@@ -69,14 +69,13 @@ public Color hideColor,ShowColor;
 
 	private IEnumerator animateChild()
 	{
-		GameObject go = gameObject;
 		for(int i=0;i<12;i++)
 		{
 
 			// X grows by 5 to 30 percent and Y by 30 to 50 percent, different on every cycle.
-			iTween.ScaleTo(go, new Vector3(Random.Range(1.05f,1.3f),Random.Range(1.3f,1.5f),1), 0.4f);
+			iTween.ScaleTo(gameObject, new Vector3(Random.Range(1.05f,1.3f),Random.Range(1.3f,1.5f),1), 0.4f);
 			yield return new WaitForSeconds(0.4f);
-			iTween.ScaleTo(go, new Vector3(1f,1f,1f), 0.4f);
+			iTween.ScaleTo(gameObject, new Vector3(1f,1f,1f), 0.4f);
 			yield return new WaitForSeconds(0.4f);
 		}
 

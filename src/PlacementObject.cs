@@ -27,7 +27,7 @@ public class PlacementObject : MonoBehaviour {
 	private bool IsDone=false;
 	void OnTriggerEnter(Collider collider)
 	{
-		ToolInfo info=(collider as Collider).gameObject.GetComponent<ToolInfo>();
+		ToolInfo info=collider.gameObject.GetComponent<ToolInfo>();
 		// IsDone is set right after doneTask, so later drops of the same tool are ignored.
 		if(info!=null && info.SelectedTool.ToString().Equals(toolType.ToString()) && !IsDone)
 		{

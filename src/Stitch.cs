@@ -26,7 +26,7 @@ public SwitchTwoObjects twoface;
 	{
 	// The collider sits on a child of the tool, so ToolInfo is read from its parent; a collider
 	// with no parent throws here.
-	ToolInfo info=((collider as Collider).gameObject.transform.parent as Transform).gameObject.GetComponent<ToolInfo>();
+	ToolInfo info=collider.gameObject.transform.parent.gameObject.GetComponent<ToolInfo>();
 		if(info!=null && info.SelectedTool.ToString().Equals(Constant.TOOLS.THREAD.ToString()))
 		{
 		this.GetComponent<tk2dSprite>().color = ShowColor;

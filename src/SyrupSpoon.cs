@@ -20,7 +20,7 @@ public class SyrupSpoon : MonoBehaviour {
 	private bool isMoved=false;
 	void OnTriggerEnter(Collider collider)
 	{
-		ToolInfo info=(collider as Collider).gameObject.GetComponent<ToolInfo>();
+		ToolInfo info=collider.gameObject.GetComponent<ToolInfo>();
 		if(info!=null && info.SelectedTool.ToString().Equals(Constant.TOOLS.SYRUP_SPOON.ToString()) && !isMoved)
 		{		
 		GO.GetComponent<ToolTouchHandler>().backToOrignalPos();

@@ -54,10 +54,10 @@ public partial class ToolInfo : MonoBehaviour
 				{
 				
 						startsAnim.SetActive(true);
-						((ScaleUpDownAnimationDone)go.GetComponent(typeof(ScaleUpDownAnimationDone))).enabled = true;
+						go.GetComponent<ScaleUpDownAnimationDone>().enabled = true;
 						yield return new WaitForSeconds (1f);	
 						go.GetComponent<ScaleUpDownAnimationDone>().SetOrignalScale ();	
-						((ScaleUpDownAnimationDone)go.GetComponent(typeof(ScaleUpDownAnimationDone))).enabled = false;		
+						go.GetComponent<ScaleUpDownAnimationDone>().enabled = false;		
 				
 						startsAnim.SetActive(false);
 				}

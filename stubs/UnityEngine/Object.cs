@@ -212,7 +212,6 @@ namespace UnityEngine {
 		public Collider collider { get { return owner.GetComponent<Collider> (); } }
 
 		public T GetComponent<T> () { return owner.GetComponent<T> (); }
-		public Component GetComponent (Type type) { return owner.GetComponent (type); }
 		public T[] GetComponentsInChildren<T> () { return owner.GetComponentsInChildren<T> (); }
 	}
 
