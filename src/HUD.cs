@@ -70,8 +70,7 @@ public class HUD : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag ("SoundsManager") != null && GameObject.FindGameObjectWithTag ("SoundsManager").GetComponent<SoundManager> () != null) {
 			GameObject.FindGameObjectWithTag ("SoundsManager").GetComponent<SoundManager> ().Click ();
 		}
-		int currLevel = Constant.CurrentLevel;
-		int nextLevel = currLevel + 1;
+		int nextLevel = Constant.CurrentLevel + 1;
 		if (nextLevel > Constant.MaxLevel) {
 
 			Screens.gotoScreen("LevelSelection");
@@ -91,15 +90,14 @@ public class HUD : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag ("SoundsManager") != null && GameObject.FindGameObjectWithTag ("SoundsManager").GetComponent<SoundManager> () != null) {
 			GameObject.FindGameObjectWithTag ("SoundsManager").GetComponent<SoundManager> ().Click ();
 		}
-		int currLevel = Constant.CurrentLevel;
-		int nextLevel = currLevel - 1;
-		if (nextLevel < 1) {
+		int prevLevel = Constant.CurrentLevel - 1;
+		if (prevLevel < 1) {
 
 			Screens.gotoScreen("LevelSelection");
 		}
 		else{
-			Constant.CurrentLevel = nextLevel;
-			Screens.gotoScreen("Level" + nextLevel);
+			Constant.CurrentLevel = prevLevel;
+			Screens.gotoScreen("Level" + prevLevel);
 		}
 	}
 	
