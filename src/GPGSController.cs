@@ -211,10 +211,10 @@ public class GPGSController : MonoBehaviour
 		/// Same banding: 10, 50, 100 and 500 unlock ten, twenty, fifty and hundred in turn, with
 		/// all lower ones.
 		/// </summary>
-		public static void UnlockAchievementsForLevelFail(int crashCount)
+		public static void UnlockAchievementsForLevelFail(int levelFailCount)
 	{
 
-		if (crashCount >= 500) 
+		if (levelFailCount >= 500) 
 		{
 			UnlockAchievement(A_HUNDRED_LEVELFAIL);
 			UnlockAchievement(A_FIFTY_LEVELFAIL);
@@ -222,20 +222,20 @@ public class GPGSController : MonoBehaviour
 			UnlockAchievement(A_TEN_LEVELFAIL);
 		} 
 		
-		else if (crashCount >= 100) 
+		else if (levelFailCount >= 100) 
 		{
 			UnlockAchievement(A_FIFTY_LEVELFAIL);
 			UnlockAchievement(A_TWENTY_LEVELFAIL);
 			UnlockAchievement(A_TEN_LEVELFAIL);
 		} 
 		
-		else if (crashCount >= 50) 
+		else if (levelFailCount >= 50) 
 		{
 			UnlockAchievement(A_TWENTY_LEVELFAIL);
 			UnlockAchievement(A_TEN_LEVELFAIL);
 		}
 		
-		else if (crashCount >= 10) 
+		else if (levelFailCount >= 10) 
 		{
 			UnlockAchievement(A_TEN_LEVELFAIL);
 		}
