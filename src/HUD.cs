@@ -34,7 +34,7 @@ public class HUD : MonoBehaviour {
 	//Level Started
 	private void LevelStart()
 	{
-		if (!Constant.Current_Scene.Equals ("LevelSelection")) {
+		if (!Constant.Current_Scene.Equals (Constant.scene.LevelSelection)) {
 			GameEvents.LevelStartEvent(Constant.CurrentLevel);
 		}
 	}
@@ -49,7 +49,7 @@ public class HUD : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag ("SoundsManager") != null && GameObject.FindGameObjectWithTag ("SoundsManager").GetComponent<SoundManager> () != null) {
 			GameObject.FindGameObjectWithTag ("SoundsManager").GetComponent<SoundManager> ().Click ();
 		}
-		Screens.gotoScreen("MainMenu");
+		Screens.gotoScreen(Constant.scene.Main_Menu_Scene);
 	}
 
 	public void BackToLevelSelectionScreen()
@@ -57,7 +57,7 @@ public class HUD : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag ("SoundsManager") != null && GameObject.FindGameObjectWithTag ("SoundsManager").GetComponent<SoundManager> () != null) {
 			GameObject.FindGameObjectWithTag ("SoundsManager").GetComponent<SoundManager> ().Click ();
 		}
-		Screens.gotoScreen("LevelSelection");
+		Screens.gotoScreen(Constant.scene.LevelSelection);
 	}
 
 	/// <summary>
@@ -73,11 +73,11 @@ public class HUD : MonoBehaviour {
 		int nextLevel = Constant.CurrentLevel + 1;
 		if (nextLevel > Constant.MaxLevel) {
 
-			Screens.gotoScreen("LevelSelection");
+			Screens.gotoScreen(Constant.scene.LevelSelection);
 		}
 		else{
 			Constant.CurrentLevel = nextLevel;
-			Screens.gotoScreen("Level" + nextLevel);
+			Screens.gotoScreen(Constant.scene.prefix + nextLevel);
 		}
 	}
 
@@ -93,11 +93,11 @@ public class HUD : MonoBehaviour {
 		int prevLevel = Constant.CurrentLevel - 1;
 		if (prevLevel < 1) {
 
-			Screens.gotoScreen("LevelSelection");
+			Screens.gotoScreen(Constant.scene.LevelSelection);
 		}
 		else{
 			Constant.CurrentLevel = prevLevel;
-			Screens.gotoScreen("Level" + prevLevel);
+			Screens.gotoScreen(Constant.scene.prefix + prevLevel);
 		}
 	}
 	
@@ -186,7 +186,7 @@ public class HUD : MonoBehaviour {
 		if (levelDone)
 			LevelComplete ();
 		// The last level shows the game_complete placement instead of an interstitial.
-		if (Constant.Current_Scene.Equals("Level7")) {
+		if (Constant.Current_Scene.Equals(Constant.scene.Level7)) {
 			AdManager.ShowPHContent("game_complete");
 			Debug.Log("PH_LEVEL_EIGHT_COMPLETE = ");
 		} else {

@@ -20,7 +20,7 @@ public class LevelSelection : MonoBehaviour {
 
 
 			// Scene names are "Level" followed by the number, matching Constant.scene.
-			Screens.gotoScreen("Level"+Constant.CurrentLevel );
+			Screens.gotoScreen(Constant.scene.prefix+Constant.CurrentLevel );
 
 		}
 

@@ -61,7 +61,7 @@ public class MainMenu : MonoBehaviour
 			if(GameObject.FindGameObjectWithTag("SoundsManager").GetComponent<SoundManager>() != null)
 			GameObject.FindGameObjectWithTag("SoundsManager").GetComponent<SoundManager>().Click();
 			
-		Screens.gotoScreen("LevelSelection");
+		Screens.gotoScreen(Constant.scene.LevelSelection);
 	}
 	
 	/// <summary>
