@@ -84,8 +84,7 @@ public class HintPanelUIHandler : MonoBehaviour {
 
 	
 
-		// Slides in even for NECKLACE-free tools such as NECKLACE's unlisted peers (e.g. TOWEL
-		// maps, but unlisted tools show no hint).
+		// Slides in for every tool, even one with no hint listed above, which shows an empty panel.
 		moveHintPanelIN ();
 	}
 	void HideAll()
